@@ -47,6 +47,13 @@ namespace UnityEngine
             copy.Wake();
             return copy;
         }
+
+        // Components of the active objects, transforms included.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.objects.Where(o => o.activeSelf && !o.destroyed)
+                .SelectMany(o => o.components.Prepend(o.transform)).OfType<T>().ToArray();
+        }
     }
 
     public sealed class GameObject : Object
@@ -93,6 +100,11 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component
         {
             return components.OfType<T>().FirstOrDefault();
+        }
+
+        public T[] GetComponents<T>() where T : Component
+        {
+            return components.OfType<T>().ToArray();
         }
 
         internal void Wake()
