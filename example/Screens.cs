@@ -24,11 +24,9 @@ public static class Screens
         Engine.Wake();
     }
 
-    static T Add<T>(string name, bool active = true) where T : Component, new()
+    static T Add<T>(string name) where T : Component, new()
     {
-        GameObject gameObject = new GameObject(name);
-        gameObject.SetActive(active);
-        return gameObject.AddComponent<T>();
+        return new GameObject(name).AddComponent<T>();
     }
 
     static GameObject Inactive(string name)

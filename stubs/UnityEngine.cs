@@ -244,8 +244,6 @@ namespace UnityEngine
         public static Vector2 operator *(float d, Vector2 a) { return new Vector2(d * a.x, d * a.y); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0}, {1})", x, y); }
     }
 
     public struct Vector3

@@ -150,6 +150,14 @@ public class FieldTests : World
 
 public class MenuTests : World
 {
+    // Builds the radial menu screen and runs the first frame, where the helper's Start hooks the menu.
+    static dfRadialMenu OpenSurface()
+    {
+        Screens.Build("radialmenu");
+        Engine.Frame(0.02f);
+        return Find<dfRadialMenu>("RadialMenu");
+    }
+
     [Fact]
     public void FreeCoinButtonsCloseThePanelAndShowAds()
     {
@@ -164,9 +172,7 @@ public class MenuTests : World
     [Fact]
     public void AMiddleClickOpensTheRadialMenuThereAndASecondClosesIt()
     {
-        Screens.Build("radialmenu");
-        Engine.Frame(0.02f);
-        dfRadialMenu menu = Find<dfRadialMenu>("RadialMenu");
+        dfRadialMenu menu = OpenSurface();
         Click("Surface", dfMouseButtons.Middle, 300, 150);
         Assert.True(menu.IsOpen);
         Assert.True(menu.host.IsVisible);
@@ -179,9 +185,7 @@ public class MenuTests : World
     [Fact]
     public void ALeftClickOrAUsedEventLeavesTheRadialMenuShut()
     {
-        Screens.Build("radialmenu");
-        Engine.Frame(0.02f);
-        dfRadialMenu menu = Find<dfRadialMenu>("RadialMenu");
+        dfRadialMenu menu = OpenSurface();
         Click("Surface", dfMouseButtons.Left, 300, 150);
         dfMouseEventArgs used = new dfMouseEventArgs(dfMouseButtons.Middle, new Vector2(300, 150));
         used.Use();
