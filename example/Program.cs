@@ -86,7 +86,7 @@ public static class Commands
     public static bool Dispatch(string method, params object[] args)
     {
         bool found = false;
-        foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>().Where(IsGameScript))
+        foreach (MonoBehaviour script in GameScripts())
         {
             MethodInfo info = script.GetType().GetMethod(method, args.Select(a => a.GetType()).ToArray());
             if (info == null)
@@ -97,9 +97,10 @@ public static class Commands
         return found;
     }
 
-    static bool IsGameScript(MonoBehaviour script)
+    // The game's own scripts on the screen's active objects, not the engine's or the GUI's.
+    static MonoBehaviour[] GameScripts()
     {
-        return script.GetType().Assembly == typeof(RamboState).Assembly;
+        return Object.FindObjectsOfType<MonoBehaviour>().Where(s => s.GetType().Assembly == typeof(RamboState).Assembly).ToArray();
     }
 
     static void Show()
@@ -109,7 +110,7 @@ public static class Commands
                 + string.Concat(transform.gameObject.GetComponents<Component>().Select(Describe)));
         foreach (FieldInfo field in typeof(RamboState).GetFields())
             Console.WriteLine("RamboState." + field.Name + " " + Value(field.GetValue(null)));
-        foreach (System.Type type in Object.FindObjectsOfType<MonoBehaviour>().Where(IsGameScript).Select(s => s.GetType()).Distinct())
+        foreach (System.Type type in GameScripts().Select(s => s.GetType()).Distinct())
             foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Static))
                 Console.WriteLine(type.Name + "." + field.Name + " " + Value(field.GetValue(null)));
         Console.WriteLine("Last level loaded: " + Application.loadedLevelName);

@@ -51,7 +51,7 @@ namespace UnityEngine
         // Components of the active objects, transforms included.
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Engine.objects.Where(o => o.activeSelf && !o.destroyed)
+            return Engine.objects.Where(o => o.live)
                 .SelectMany(o => o.components.Prepend(o.transform)).OfType<T>().ToArray();
         }
     }
@@ -70,10 +70,11 @@ namespace UnityEngine
 
         public Transform transform { get { return ownTransform; } }
         public bool activeSelf { get; private set; } = true;
+        internal bool live { get { return activeSelf && !destroyed; } }
 
         public static GameObject Find(string name)
         {
-            return Engine.objects.FirstOrDefault(o => o.activeSelf && !o.destroyed && o.name == name);
+            return Engine.objects.FirstOrDefault(o => o.live && o.name == name);
         }
 
         public void SetActive(bool value)
@@ -371,7 +372,7 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started))
                 if (Runs(behaviour))
                     behaviour.Send("Update");
-            foreach (GameObject gameObject in objects.Where(o => o.activeSelf && !o.destroyed))
+            foreach (GameObject gameObject in objects.Where(o => o.live))
             {
                 Rigidbody body = gameObject.GetComponent<Rigidbody>();
                 if (body == null)
@@ -385,7 +386,7 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour behaviour)
         {
-            return behaviour.enabled && !behaviour.destroyed && behaviour.gameObject.activeSelf;
+            return behaviour.enabled && behaviour.gameObject.live;
         }
     }
 }
