@@ -748,9 +748,9 @@ public class ChooseMapButtonScripts : MonoBehaviour
             mapIndex = mapSilde.selectedIndex;
         }
 		
-		// touch is only refreshed on Android. On other platforms it keeps whatever value it last
-		// had.
-		if (Application.platform == RuntimePlatform.AndroidPlayer) {
+		// touch is only refreshed on Android while a finger is down. Otherwise it keeps whatever
+		// value it last had.
+		if (Application.platform == RuntimePlatform.AndroidPlayer && Input.touchCount > 0) {
 				touch = Input.GetTouch (0);
 		}
     }

@@ -296,9 +296,17 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static Touch touch;
 
+        public static int touchCount { get; internal set; }
+
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static Touch GetTouch(int index) { return touch; }
+        // Like Unity, asking for a finger that is not down throws.
+        public static Touch GetTouch(int index)
+        {
+            if (index >= touchCount)
+                throw new ArgumentException("Index out of bounds.");
+            return touch;
+        }
     }
 
     public enum RuntimePlatform { AndroidPlayer = 11 }
@@ -334,6 +342,7 @@ namespace UnityEngine
             objects.Clear();
             Input.keysDown.Clear();
             Input.touch = new Touch();
+            Input.touchCount = 0;
             Input.mousePosition = new Vector3();
             Application.loadedLevelName = null;
             Time.deltaTime = 0;
@@ -350,6 +359,7 @@ namespace UnityEngine
         public static void SetTouch(float x, float y)
         {
             Input.touch = new Touch { position = new Vector2(x, y) };
+            Input.touchCount = 1;
             Input.mousePosition = new Vector3(x, y, 0);
         }
 

@@ -29,7 +29,9 @@ public class LevelSelectTests : World
     {
         RamboState.mode = 2;
         RamboState.state_level2[19] = 1;
-        ChooseMapButtonScripts screen = Open();
+        Screens.Build("choosemap");
+        Engine.Frame(0.02f); // no finger down
+        ChooseMapButtonScripts screen = Find<ChooseMapButtonScripts>("ChooseMap");
         Assert.Equal("MEDIUM", Find<dfLabel>("Textmode").Text);
         Assert.Equal(new[] { true, false, true, true }, RegionLocks(screen));
         Assert.Contains("Analytics: screen Screen ChooooseMap", output.ToString());
