@@ -29,7 +29,7 @@ public class ChuotgiaNoControl : MonoBehaviour {
             
         }
         time_xoa += Time.deltaTime;
-        if (time_xoa > 1)
+        if (time_xoa > 1 & transform.position.y >= 1)
         {
             
             gameObject.GetComponent<BoxCollider>().enabled = true;

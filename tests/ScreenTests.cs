@@ -117,6 +117,7 @@ public class FieldTests : World
         float landed = rat.transform.eulerAngles.z;
         Engine.Frame(0.1f);
         Assert.True(rat.than.activeSelf);
+        Assert.False(rat.GetComponent<BoxCollider>().enabled);
         Assert.Equal(landed, rat.transform.eulerAngles.z);
         for (int i = 0; i < 20; i++)
             Engine.Frame(0.1f);
