@@ -21,7 +21,7 @@ public class RadialContextMenu : MonoBehaviour
 
 	public void OnMouseDown( dfControl control, dfMouseEventArgs args )
 	{
-		if ( args.Used || args.Buttons != dfMouseButtons.Middle )
+		if ( args.Used || args.Buttons != dfMouseButtons.Right )
 		{
 			return;
 		}

@@ -171,14 +171,14 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void AMiddleClickOpensTheRadialMenuThereAndASecondClosesIt()
+    public void ARightClickOpensTheRadialMenuThereAndASecondClosesIt()
     {
         dfRadialMenu menu = OpenSurface();
-        Click("Surface", dfMouseButtons.Middle, 300, 150);
+        Click("Surface", dfMouseButtons.Right, 300, 150);
         Assert.True(menu.IsOpen);
         Assert.True(menu.host.IsVisible);
         Assert.Equal(new Vector3(200, 100, 0), menu.host.RelativePosition);
-        Click("Surface", dfMouseButtons.Middle, 300, 150);
+        Click("Surface", dfMouseButtons.Right, 300, 150);
         Assert.False(menu.IsOpen);
         Assert.False(menu.host.IsVisible);
     }
@@ -188,7 +188,7 @@ public class MenuTests : World
     {
         dfRadialMenu menu = OpenSurface();
         Click("Surface", dfMouseButtons.Left, 300, 150);
-        dfMouseEventArgs used = new dfMouseEventArgs(dfMouseButtons.Middle, new Vector2(300, 150));
+        dfMouseEventArgs used = new dfMouseEventArgs(dfMouseButtons.Right, new Vector2(300, 150));
         used.Use();
         Find<RadialContextMenu>("Surface").OnMouseDown(Find<dfPanel>("Surface"), used);
         Assert.False(menu.IsOpen);
