@@ -16,6 +16,7 @@ public class Bomb : MonoBehaviour {
 		inputString = string.Empty;
 		randomString = string.Empty;
 		dead = false;
+		enter = false;
 		timeCountdown = 10;
 		for (int i = 0; i <6;++i)
 		{

@@ -30,13 +30,16 @@ public class BombTests : World
     }
 
     [Fact]
-    public void TheShownCodeAndEnterDefuseTheBomb()
+    public void TheShownCodeAndEnterDefuseTheBombAndTheNextBombCountsAgain()
     {
         GameObject panel = Arm();
         Type(Bomb.randomString);
         Click("Button Enter");
         Assert.True(Bomb.enter);
         Assert.False(panel.activeSelf);
+        panel.SetActive(true);
+        Engine.Frame(1);
+        Assert.Equal("TIME TO DEATH: 9", Find<dfLabel>("CountDown").Text);
     }
 
     [Fact]
