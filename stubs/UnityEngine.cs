@@ -341,7 +341,6 @@ namespace UnityEngine
                 Object.Destroy(gameObject);
             objects.Clear();
             Input.keysDown.Clear();
-            Input.touch = new Touch();
             Input.touchCount = 0;
             Input.mousePosition = new Vector3();
             Application.loadedLevelName = null;
