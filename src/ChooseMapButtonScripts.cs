@@ -44,8 +44,8 @@ public class ChooseMapButtonScripts : MonoBehaviour
         {
             GoogleAnalytics.instance.LogScreen("Screen ChooooseMap");
         }
-        // z must start at zero because the continue branch below only adds to it.
-        z = 0;
+        // playedStages must start at zero because the continue branch below only adds to it.
+        playedStages = 0;
         slide.selectedIndex = 0;
         mapSilde.selectedIndex=0;
         isShowStatePanel = true;
@@ -131,9 +131,9 @@ public class ChooseMapButtonScripts : MonoBehaviour
             ChooseMapPanel.SetActive(true);
             isShowStatePanel = false;
 
-            // state_continue selects the region. z counts the stages in that region's ten slots
-            // with progress above zero, and the stage coverflow opens at that index. For example,
-            // slots 10 to 13 above zero give z = 4, which selects the fifth stage.
+            // state_continue selects the region. playedStages counts the stages in that region's ten
+            // slots with progress above zero, and the stage coverflow opens at that index. For
+            // example, slots 10 to 13 above zero give playedStages = 4, which selects the fifth stage.
             if (RamboState.state_continue == 0)
             {
                 stateIndex = 0;
@@ -141,20 +141,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 // City sprite numbers do not follow button order: btn0 shows City_10, btn8 shows
                 // City_2 and btn9 shows City_1. ChooseStateButtonClick repeats this mapping, so
                 // keep both in step.
@@ -178,20 +178,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 btn0.BackgroundSprite = "Jungle_1";
                 btn1.BackgroundSprite = "Jungle_2";
                 btn2.BackgroundSprite = "Jungle_3";
@@ -212,20 +212,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 btn0.BackgroundSprite = "Park_1";
                 btn1.BackgroundSprite = "Park_2";
                 btn2.BackgroundSprite = "Park_3";
@@ -244,20 +244,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 btn0.BackgroundSprite = "Garage_1";
                 btn1.BackgroundSprite = "Garage_2";
                 btn2.BackgroundSprite = "Garage_3";
@@ -276,20 +276,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 btn0.BackgroundSprite = "mare_1";
                 btn1.BackgroundSprite = "mare_2";
                 btn2.BackgroundSprite = "mare_3";
@@ -314,7 +314,7 @@ public class ChooseMapButtonScripts : MonoBehaviour
     /// Count of played stages in the current region. Start and BackMapClick reset it, and the
     /// counting loops only add to it, so it has to be zero before each count.
     /// </summary>
-    int z = 0;
+    int playedStages = 0;
     /// <summary>
     /// The clicks only take effect when the last touch read in Update lies inside the panel
     /// rectangle. Each of the Lockmap2 to Lockmap5 controls starts the same "unlockmap" purchase.
@@ -419,8 +419,8 @@ public class ChooseMapButtonScripts : MonoBehaviour
     }
 
     /// <summary>
-    /// Goes back from the stage panel to the region panel. It zeroes z so the next region's count
-    /// starts fresh, and it shows all locks again at one shared local position.
+    /// Goes back from the stage panel to the region panel. It zeroes playedStages so the next
+    /// region's count starts fresh, and it shows all locks again at one shared local position.
     /// </summary>
     public void BackMapClick()
     {
@@ -431,7 +431,7 @@ public class ChooseMapButtonScripts : MonoBehaviour
             ChooseMapPanel.SetActive(false);
             ChooseStatePanel.SetActive(true);
             isShowStatePanel = true;
-            z = 0; 
+            playedStages = 0; 
 
  
          
@@ -467,9 +467,9 @@ public class ChooseMapButtonScripts : MonoBehaviour
     public void AchievementOnClick() {
         if (RamboState.check_huongdan == 1)
         {
-            // Uses z, the played-stage count, rather than the selected stage. For example, z = 4
-            // in region 1 gives level 4 + 1 + 10 = 15.
-            RamboState.level = z + 1 + RamboState.state_continue * 10;
+            // Uses the played-stage count rather than the selected stage. For example,
+            // playedStages = 4 in region 1 gives level 4 + 1 + 10 = 15.
+            RamboState.level = playedStages + 1 + RamboState.state_continue * 10;
         }
         else
         {
@@ -484,7 +484,7 @@ public class ChooseMapButtonScripts : MonoBehaviour
 
     /// <summary>
     /// Opens the stage panel for the region in stateIndex, stores it in state_continue, and counts
-    /// z the same way Start does. It relies on z already being zero.
+    /// playedStages the same way Start does. It relies on playedStages already being zero.
     /// </summary>
     public void ChooseStateButtonClick()
     {
@@ -502,20 +502,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 RamboState.state_continue = 0;
                
                 btn0.BackgroundSprite = "City_10";
@@ -535,20 +535,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 RamboState.state_continue = 1;
                 
                 btn0.BackgroundSprite = "Jungle_1";
@@ -568,20 +568,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 RamboState.state_continue = 2;
                
                 btn0.BackgroundSprite = "Park_1";
@@ -601,20 +601,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 RamboState.state_continue = 3;
                
                 btn0.BackgroundSprite = "Garage_1";
@@ -634,20 +634,20 @@ public class ChooseMapButtonScripts : MonoBehaviour
 				{
 				if(RamboState.mode==1 && RamboState.state_level1[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==2 && RamboState.state_level2[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				if(RamboState.mode==3 && RamboState.state_level3[i]>0)
 				    {
-				   		 z++;
+				   		 playedStages++;
 				    }
 				
 				}
 				
-				mapSilde.selectedIndex=z;
+				mapSilde.selectedIndex=playedStages;
                 RamboState.state_continue = 4;
                
                 btn0.BackgroundSprite = "mare_1";
