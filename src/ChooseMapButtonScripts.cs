@@ -369,9 +369,9 @@ public class ChooseMapButtonScripts : MonoBehaviour
     {
         UnityEngine.GameObject.Find("Click").GetComponent<SoundClick>().play();
         // Clamps stage selection to 0 to 9, matching the ten stage buttons.
-        if (mapSilde.selectedIndex == 9)
+        if (mapSilde.selectedIndex == mapLock)
         {
-            mapSilde.selectedIndex = 9;
+            mapSilde.selectedIndex = mapLock;
         }
         else
         {
@@ -395,9 +395,9 @@ public class ChooseMapButtonScripts : MonoBehaviour
     {
         UnityEngine.GameObject.Find("Click").GetComponent<SoundClick>().play();
         // Clamps region selection to 0 to 4, matching the five regions.
-        if (slide.selectedIndex == 4)
+        if (slide.selectedIndex == stateLock)
         {
-            slide.selectedIndex = 4;
+            slide.selectedIndex = stateLock;
         }
         else
         {
