@@ -6,10 +6,6 @@ public class RadialContextMenu : MonoBehaviour
 
 	public dfRadialMenu contextMenu;
 
-	public RadialContextMenu()
-	{
-	}
-
 	public void Start()
 	{
 		this.contextMenu.MenuClosed += (dfRadialMenu menu) =>
@@ -39,7 +35,7 @@ public class RadialContextMenu : MonoBehaviour
 		var host = this.contextMenu.host;
 		// Half-size offset centres the host on the click: a 200x100 host clicked at (300,150) goes
 		// to (200,100).
-		host.RelativePosition = (Vector3)( hitPosition - 0.5f * host.Size );
+		host.RelativePosition = hitPosition - 0.5f * host.Size;
 		host.BringToFront();
 		host.Show();
 		host.Focus();
